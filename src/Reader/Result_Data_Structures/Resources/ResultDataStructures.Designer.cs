@@ -1,0 +1,54 @@
+namespace Brimerel.MIP.Reader.ResultDataStructures.Resources {
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class ResultDataStructures {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal ResultDataStructures() {
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Brimerel.MIP.Reader.ResultDataStructures.Resources.ResultDataStructures", typeof(ResultDataStructures).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string SampleVariableInvalidDataPoints {
+            get {
+                return ResourceManager.GetString("SampleVariableInvalidDataPoints", resourceCulture);
+            }
+        }
+        
+        internal static string SampleVariableNoSampleInformation {
+            get {
+                return ResourceManager.GetString("SampleVariableNoSampleInformation", resourceCulture);
+            }
+        }
+        
+        internal static string SampleVariableOnlySingleDataPointPerWellAllowed {
+            get {
+                return ResourceManager.GetString("SampleVariableOnlySingleDataPointPerWellAllowed", resourceCulture);
+            }
+        }
+    }
+}
