@@ -1,0 +1,11 @@
+namespace Brimerel.MIP.Reader.Domain
+{
+    /// <summary>
+    /// Whether a wavelength excites or is emitted.
+    /// </summary>
+    public enum WavelengthType
+    {
+        Excitation,
+        Emission
+    }
+}
