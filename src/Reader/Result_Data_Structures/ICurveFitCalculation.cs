@@ -45,6 +45,20 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
     }
 
     /// <summary>
+    /// Defines the interface for Dose Response Calculations.
+    /// </summary>
+    public interface IDoseResponseCalculation : ICurveFitCalculation
+    {
+    }
+
+    /// <summary>
+    /// Defines the interface for Standard Curve Calculations.
+    /// </summary>
+    public interface IStandardCurveCalculation : ICurveFitCalculation
+    {
+    }
+
+    /// <summary>
     /// Defines the interface for Cutoff Result Calculations.
     /// Cutoff result calculations override the CutoffLimitValues
     /// property to return a set of clotoff limits calculated from
