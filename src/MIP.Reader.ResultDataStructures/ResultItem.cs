@@ -55,7 +55,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
         {
             get
             {
-                return this.WavelengthInfo == null ? false : this.WavelengthInfo.WavelengthFormat == WavelengthFormat.NoWavelength;
+                return this.WavelengthInfo == null ? false : this.WavelengthInfo.WavelengthFormat == WavelengthFormat.None;
             }
         }
 

@@ -189,10 +189,10 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
                     bool isEmission = wavelengthInfo.SingleWavelengthType.HasValue && wavelengthInfo.SingleWavelengthType.Value == WavelengthType.Emission ? true : false;
                     wlPairs.Add(new WavelengthPair(isEmission ? 0 : wavelength, isEmission ? wavelength : 0));
                     break;
-                case WavelengthFormat.WavelengthPair:
+                case WavelengthFormat.SingleWavelengthPair:
                     wlPairs.Add(new WavelengthPair(wavelengthInfo.WavelenghtPair.Ex, wavelengthInfo.WavelenghtPair.Em));
                     break;
-                case WavelengthFormat.WavelengthList:
+                case WavelengthFormat.MultipleWavelength:
                     if (wavelengthInfo.MultiWavelengthType.HasValue && wavelengthInfo.MultiWavelengthType.Value == WavelengthType.Emission)
                     {
                         wlPairs = wavelengthInfo.Wavelengths.Select(x => new WavelengthPair(0, x)).ToList();
@@ -203,7 +203,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
                     }
 
                     break;
-                case WavelengthFormat.WavelengthPairList:
+                case WavelengthFormat.MultipleWavelengthPair:
                     wlPairs = wavelengthInfo.WavelengthPairs.ToList();
                     break;
                 default:
@@ -222,7 +222,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
             int emi = emissionWavelength.HasValue ? emissionWavelength.Value : 0;
             switch (type)
             {
-                case WavelengthFormat.WavelengthList:
+                case WavelengthFormat.MultipleWavelength:
                     if (wavelengthInfo.MultiWavelengthType.HasValue && wavelengthInfo.MultiWavelengthType.Value == WavelengthType.Emission)
                     {
                         if (wavelengthInfo.Wavelengths.Any(x => x == emi))
@@ -239,7 +239,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
                     }
 
                     break;
-                case WavelengthFormat.WavelengthPairList:
+                case WavelengthFormat.MultipleWavelengthPair:
                     WavelengthPair pair = wavelengthInfo.WavelengthPairs.SingleOrDefault(x => x.Ex == exc && x.Em == emi);
                     if (pair != null)
                     {

@@ -9,6 +9,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
 {
     public enum VariableType
     {
+        SampleAverage,
         Well,
         ColumnAverage,
         Sample,

@@ -24,12 +24,6 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
         ValueOK = 0x80
     }
 
-    public enum VariableType
-    {
-        SampleAverage,
-        Well,
-    }
-
     public enum ResultValueTypes
     {
         NotDefined,
