@@ -45,5 +45,14 @@ namespace Brimerel.MIP.Reader.ResultDataStructures.Tests
             Assert.All(new[] { noName, someWells, someWellsLast, oneWell, twoRowsAsWell }, v => Assert.False(v.IsValid));
             Assert.All(new[] { noName.Error, someWells.Error, oneWell.Error }, text => Assert.False(string.IsNullOrEmpty(text)));
         }
+
+        [Fact]
+        public void RowsPastZNameTheirWellWithTwoLetters()
+        {
+            var row = Make.Row(Make.Sample("S1"), 2, 27, 1);
+            row.Plate = new Plate { PlateTemplate = new PlateTemplate { WellCountY = 32 } };
+
+            Assert.Equal("S1 AB3", new SampleVariable(row).Symbol);
+        }
     }
 }
