@@ -1,5 +1,8 @@
 namespace Brimerel.MIP.Reader.Domain
 {
+    /// <summary>
+    /// Helpers that the reader's result structures share.
+    /// </summary>
     public static class ReaderCommonHelpers
     {
         /// <summary>
