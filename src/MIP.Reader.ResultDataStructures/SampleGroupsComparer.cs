@@ -66,13 +66,9 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
                 return 0;
             }
 
-            string hashString = string.Empty;
-            foreach (SampleGroup s in obj)
-            {
-                hashString += s.Id.ToString();
-            }
-
-            return hashString != string.Empty ? hashString.GetHashCode() : 0;
+            // lists that share one sample group are equal whatever else they hold, so no hash of their ids
+            // keeps to Equals: all lists get the same hash and Equals decides
+            return 0;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Brimerel.MIP.Platform.Domain;
 using Xunit;
 
@@ -29,6 +30,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures.Tests
             Assert.True(comparer.Equals(new List<SampleGroup> { G1, G2 }, new List<SampleGroup> { G3, new SampleGroup { Id = G2.Id } }));
             Assert.False(comparer.Equals(new List<SampleGroup> { G1, G2 }, new List<SampleGroup> { G3 }));
             Assert.False(comparer.Equals(new List<SampleGroup>(), new List<SampleGroup>()));
+            Assert.Single(new[] { new List<SampleGroup> { G1, G2 }, new List<SampleGroup> { G2, G1 }, new List<SampleGroup> { G2, G3 } }.Distinct(comparer));
         }
     }
 }
