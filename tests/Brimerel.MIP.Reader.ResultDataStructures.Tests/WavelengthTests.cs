@@ -86,6 +86,8 @@ namespace Brimerel.MIP.Reader.ResultDataStructures.Tests
             Assert.True(new WavelengthInfo(spectrum, WavelengthType.Excitation).Equals(new WavelengthInfo(new SpectrumInfo(300, 700, 10), WavelengthType.Excitation)));
             Assert.False(new WavelengthInfo(spectrum, WavelengthType.Excitation).Equals(new WavelengthInfo(spectrum, WavelengthType.Emission)));
             Assert.False(new WavelengthInfo(spectrum, WavelengthType.Excitation).Equals(new WavelengthInfo(new SpectrumInfo(300, 700, 5), WavelengthType.Excitation)));
+            Assert.False(new WavelengthInfo(500, WavelengthType.Excitation).Equals(new WavelengthInfo(500, WavelengthType.Emission)));
+            Assert.False(new WavelengthInfo().Equals(new WavelengthInfo(true)));
 
             Assert.True(WavelengthPair.Equals(null, null));
             Assert.False(new WavelengthPair(485, 520).Equals(null));

@@ -382,7 +382,9 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
             var count3 = (wavelengthInfo1.WavelengthPairs == null) ? 0 : wavelengthInfo1.WavelengthPairs.Count();
             var count4 = (wavelengthInfo2.WavelengthPairs == null) ? 0 : wavelengthInfo2.WavelengthPairs.Count();
 
-            if (    (count1 == count2)
+            if (    (wavelengthInfo1.WavelengthFormat == wavelengthInfo2.WavelengthFormat)
+                &&  (wavelengthInfo1._wavelengthType == wavelengthInfo2._wavelengthType)
+                &&  (count1 == count2)
                 &&  ((count1 == 0) || (!wavelengthInfo1.Wavelengths.Except(wavelengthInfo2.Wavelengths).Any()))
                 &&  (count3 == count4)
                 &&  ((count3 == 0) || (!wavelengthInfo1.WavelengthPairs.Except(wavelengthInfo2.WavelengthPairs, new WavelengthPairEqualityComparer()).Any()))
