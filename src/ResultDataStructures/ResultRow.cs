@@ -147,8 +147,8 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
             }
             else
             {
-                clone.ParentValue = this.Value.Value;
-                clone.Value = new ÜberValue()
+                clone.ParentValue = this.Value == null ? double.NaN : this.Value.Value;
+                clone.Value = this.Value == null ? null : new ÜberValue()
                 {
                     Value = this.Value.Value,
                     Unit = this.Value.Unit,

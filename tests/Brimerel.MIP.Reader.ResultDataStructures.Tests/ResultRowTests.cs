@@ -79,6 +79,9 @@ namespace Brimerel.MIP.Reader.ResultDataStructures.Tests
             Assert.Equal(row.Value, clone.Value);
             Assert.NotSame(row.Value, clone.Value);
             Assert.Equal(450, clone.ExcitationWavelength);
+
+            var noValue = new ResultRow { ParentValue = 2 };
+            Assert.All(new[] { noValue.Clone(false), noValue.CloneBase(false) }, c => Assert.True(c.Value == null && double.IsNaN(c.ParentValue)));
         }
 
         [Fact]
