@@ -22,6 +22,11 @@ namespace Brimerel.MIP.Reader.ResultDataStructures.Tests
             Assert.Equal(new[] { "S2", "S1", "S1 A1", "S1 B1" }, variables.Select(v => v.Symbol));
             Assert.Equal(new[] { 0.75, 0.375, 0.25, 0.5 }, variables.Select(v => v.Value));
             Assert.Equal(new[] { VariableType.SampleAverage, VariableType.SampleAverage, VariableType.Well, VariableType.Well }, variables.Select(v => v.Type));
+
+            rows[2].Value = null;
+            var unread = new SampleVariable(rows.Skip(1).ToList(), VariableType.SampleAverage);
+            Assert.True(double.IsNaN(unread.Value));
+            Assert.Equal(new[] { 0.5, double.NaN }, unread.Values);
         }
 
         [Fact]
