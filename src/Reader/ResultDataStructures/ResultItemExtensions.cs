@@ -265,9 +265,9 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
                 int minStart = spectrum.Start;
                 int maxStart = calculationType != CalculationType.Subtraction && proposedEndValue.HasValue ? Math.Min(proposedEndValue.Value, spectrum.End) : spectrum.End;
 
-                int minEnd = spectrum.End;
-                int maxEnd = calculationType != CalculationType.Subtraction && proposedStartValue.HasValue ? Math.Max(proposedStartValue.Value, spectrum.Start) : spectrum.Start;
-                return new Tuple<int, int, int, int>(minStart, maxStart, maxEnd, minEnd);
+                int maxEnd = spectrum.End;
+                int minEnd = calculationType != CalculationType.Subtraction && proposedStartValue.HasValue ? Math.Max(proposedStartValue.Value, spectrum.Start) : spectrum.Start;
+                return new Tuple<int, int, int, int>(minStart, maxStart, minEnd, maxEnd);
             }
         }
 
