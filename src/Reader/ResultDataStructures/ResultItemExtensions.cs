@@ -94,8 +94,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
                 //datatable is created now add rows
                 foreach (ResultRow row in rows)
                 {
-                    DataRow destinationRow;
-                    destinationRow = dataTable.NewRow();
+                    DataRow destinationRow = dataTable.NewRow();
                     string well = row.Well == null ? "-" : GetWellIndex(row.Well.WellLocationX, row.Well.WellLocationY);
 
                     destinationRow["Well"] = well;
@@ -186,7 +185,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
             {
                 case WavelengthFormat.SingleWavelength:
                     int wavelength = wavelengthInfo.Wavelength.Value;
-                    bool isEmission = wavelengthInfo.SingleWavelengthType.HasValue && wavelengthInfo.SingleWavelengthType.Value == WavelengthType.Emission ? true : false;
+                    bool isEmission = wavelengthInfo.SingleWavelengthType.HasValue && wavelengthInfo.SingleWavelengthType.Value == WavelengthType.Emission;
                     wlPairs.Add(new WavelengthPair(isEmission ? 0 : wavelength, isEmission ? wavelength : 0));
                     break;
                 case WavelengthFormat.SingleWavelengthPair:
@@ -331,9 +330,8 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
 
             bool rowIsValueOK = tocheck == ResultRowState.ValueOK;
 
-            bool otherIsValueOK;
             ResultRowState otherBasicValueCheck = other.BasicValueCheck();
-            otherIsValueOK = otherBasicValueCheck == ResultRowState.ValueOK;
+            bool otherIsValueOK = otherBasicValueCheck == ResultRowState.ValueOK;
 
             ResultRowState state = tocheck | otherBasicValueCheck;
 

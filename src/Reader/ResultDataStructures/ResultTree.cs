@@ -121,8 +121,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
 
         private object RecurseTree(ResultTreeNode node, Func<ResultTreeNode, object> task)
         {
-            object res;
-            res = task(node);
+            object res = task(node);
             if (res != null)
             {
                 return res; 

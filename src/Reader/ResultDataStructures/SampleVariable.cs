@@ -49,7 +49,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
         /// <summary>
         /// Valid means: The Symbol and valid and this has no error
         /// </summary>
-        public bool IsValid { get { return          string.IsNullOrEmpty(Error) && !string.IsNullOrEmpty(Symbol); ; } }
+        public bool IsValid { get { return string.IsNullOrEmpty(Error) && !string.IsNullOrEmpty(Symbol); } }
 
         /// <summary>
         /// If an during retrieval of values from the result tree, something unexpecte occurred.

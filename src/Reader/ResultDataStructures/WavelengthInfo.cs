@@ -31,7 +31,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
         /// </summary>
         public WavelengthInfo(bool hasMixedWL, WavelengthType? type = null) : this()
         {
-            if (hasMixedWL == true) _wavelengthFormat = WavelengthFormat.Mixed;
+            if (hasMixedWL) _wavelengthFormat = WavelengthFormat.Mixed;
             if (type != null)
             {
                 _wavelengthType = type;
