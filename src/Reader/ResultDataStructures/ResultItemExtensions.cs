@@ -153,7 +153,7 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
 
         public static Dictionary<Guid, List<ResultRow>> GroupResultRowsBySampleGroup(this List<ResultRow> rows, List<SampleGroup> includedGroups, out List<SampleGroup> sampleGroups)
         {
-            Dictionary<Guid, List<ResultRow>> dir = new Dictionary<Guid, List<ResultRow>>();
+            Dictionary<Guid, List<ResultRow>> rowsByGroupId = new Dictionary<Guid, List<ResultRow>>();
             sampleGroups = new List<SampleGroup>();
 
             foreach (ResultRow row in rows)
@@ -162,20 +162,20 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
                 {
                     if (includedGroups == null || includedGroups.Exists(fg => fg.Id == group.Id))
                     {
-                        if (dir.Keys.Contains(group.Id))
+                        if (rowsByGroupId.Keys.Contains(group.Id))
                         {
-                            dir[group.Id].Add(row);
+                            rowsByGroupId[group.Id].Add(row);
                         }
                         else
                         {
-                            dir.Add(group.Id, new List<ResultRow> { row });
+                            rowsByGroupId.Add(group.Id, new List<ResultRow> { row });
                             sampleGroups.Add(group);
                         }
                     }
                 }
             }
 
-            return dir;
+            return rowsByGroupId;
         }
 
         public static List<WavelengthPair> ToWavelengthPairList(this WavelengthInfo wavelengthInfo)
