@@ -193,8 +193,8 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
 
         private void Evaluate(List<ResultRow> rows)
         {
-            Value = rows.Count == 1 ? (rows[0].Value == null ? double.NaN : rows[0].Value.Value) : rows.Average(x=>x.Value == null ? double.NaN : x.Value.Value);
             Values = rows.Select(s => s.Value == null ? double.NaN : s.Value.Value).ToList();
+            Value = rows.Count == 1 ? Values.First() : Values.Average();
 
         }
 
