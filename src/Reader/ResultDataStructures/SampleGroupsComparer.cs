@@ -61,11 +61,6 @@ namespace Brimerel.MIP.Reader.ResultDataStructures
 
         public int GetHashCode(List<SampleGroup> obj)
         {
-            if (obj == null)
-            {
-                return 0;
-            }
-
             // lists that share one sample group are equal whatever else they hold, so no hash of their ids
             // keeps to Equals: all lists get the same hash and Equals decides
             return 0;
